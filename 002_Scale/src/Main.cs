@@ -101,9 +101,9 @@ namespace Scale
             this.sCALE_INFOTableAdapter.FillBy(this.scaleDataSet.SCALE_INFO);
             Console.WriteLine(businessCode + ":" + shopCode);
 
-            String host = "broker.example";
-            String accessKey = "YOUR_ACCESS_KEY";
-            String secretKey = "YOUR_SECRET_KEY";
+            String host = Properties.Settings.Default.mqttHost;
+            String accessKey = Properties.Settings.Default.mqttAccessKey;
+            String secretKey = Properties.Settings.Default.mqttSecretKey;
             String topic = "11WLW_SYNC_SCALES_MQ";
             String groupID = "GID_scalePosClientForPc";
 

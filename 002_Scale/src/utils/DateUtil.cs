@@ -1,0 +1,19 @@
+using System;
+
+namespace Scale.utils
+{
+    /// <summary>
+    /// 时间工具
+    /// </summary>
+    public static class DateUtil
+    {
+        /// <summary>
+        /// Seconds since 1970-01-01 UTC, as text.
+        /// </summary>
+        public static String GetTimeStamp()
+        {
+            TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64(ts.TotalSeconds).ToString();
+        }
+    }
+}
