@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Scale.Tests
+{
+    /// <summary>
+    /// Start (J0), login (J1), scale list (J3), network check (J4), per-piece codes (J8), close (J9).
+    /// </summary>
+    [Collection("window")]
+    public class WindowTests
+    {
+        private readonly MainWindow window;
+
+        public WindowTests(MainWindow window)
+        {
+            this.window = window;
+        }
+
+        [Fact]
+        public void LoginListsTheShopsAndOpensTheMainWindowOfTheChosenOne()
+        {
+            ComboBox shops = Ui.Get<ComboBox>(window.Login, "comboBox1");
+            Assert.Equal(new[] { "一号店", "二号店" }, shops.Items.Cast<Object>().Select(i => i.ToString()));
+            Assert.False(window.Login.Visible);
+            Assert.Equal("B001", Ui.Get<String>(window.Main, "businessCode"));
+            Assert.Equal("S001", Ui.Get<String>(window.Main, "shopCode"));
+        }
+
+        [Fact]
+        public void WrongPasswordShowsTheServiceMessage()
+        {
+            Form1 login = MainWindow.LogIn("admin", "wrong");
+            Assert.Equal("用户名或密码错误", Ui.Answer());
+            Assert.False(Ui.Get<Button>(login, "button2").Enabled);
+            Ui.Run(login, login.Close);
+        }
+
+        [Fact]
+        public void RefreshReloadsTheShopsScales()
+        {
+            DataGridView grid = Ui.Get<DataGridView>(window.Main, "dataGridView3");
+            Ui.Run(window.Main, () => Ui.Get<scaleDataSet1>(window.Main, "scaleDataSet1").SCALES.Clear());
+            Ui.Call(window.Main, "button5_Click", null, EventArgs.Empty);
+            Assert.Equal(8, grid.Rows.Count);
+            Assert.Equal("TM-A", grid.Rows[4].Cells[3].Value);
+            Assert.Equal(8, MainWindow.Query("SELECT * FROM SCALES").Rows.Count);
+        }
+
+        [Fact]
+        public void NetworkCheckAnswersForEachCase()
+        {
+            window.PressOnScale("1", "button6_Click");
+            Assert.Equal("该IP地址网络正常！", Ui.Answer());
+            window.PressOnScale("8", "button6_Click");
+            Assert.Equal("该IP地址无效！", Ui.Answer());
+            window.PressOnScale(null, "button6_Click");
+            Assert.Equal("请选择一行！", Ui.Answer());
+        }
+
+        [Fact]
+        public void PerPieceCodesAreThereAgainInANewWindow()
+        {
+            Ui.Run(window.Main, () => Ui.Get<RichTextBox>(window.Main, "richTextBox1").Text = "10001,20002");
+            Type settings = typeof(Form1).Assembly.GetType("Scale.Properties.Settings");
+            ((System.Configuration.ApplicationSettingsBase)settings.GetProperty("Default").GetValue(null)).Reload();
+            String text = null;
+            Ui.StartSta(() => text = Ui.Get<RichTextBox>(new Main("B001", "S001", "", ""), "richTextBox1").Text).Join();
+            Assert.Equal("10001,20002", text);
+            Ui.Run(window.Main, () => Ui.Get<RichTextBox>(window.Main, "richTextBox1").Text = "");
+        }
+
+        [Fact]
+        public void CloseAsksAndCancelKeepsTheWindowOpen()
+        {
+            Ui.Post(window.Main, "Close");
+            Assert.Equal("你确定要关闭吗！", Ui.Answer(DialogResult.Cancel));
+            Thread.Sleep(300);
+            Assert.True(window.Main.Visible);
+        }
+
+        [Fact]
+        public void SecondCopyShowsThatTheProgramRuns()
+        {
+            using (Mutex running = new Mutex(true, "Scale"))
+            {
+                MethodInfo main = typeof(Form1).Assembly.GetType("Scale.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+                Thread second = Ui.StartSta(() => main.Invoke(null, null));
+                Assert.Equal("程序已运行", Ui.Answer());
+                Assert.True(second.Join(5000));
+                running.ReleaseMutex();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The registration check refuses (J0).
+    /// </summary>
+    public class RegistrationTests
+    {
+        [Fact]
+        public void CheckRegRefusesWithoutACodeAndWithAWrongOne()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree("Software\\Scale", false);
+            var res = MyUtil.Utils.checkReg();
+            Assert.Equal("01", res["code"]);
+            Assert.Contains(MyUtil.Utils.GetMachineCode(), res["info"]);
+
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Scale"))
+            {
+                key.SetValue("RegCode", "0000-0000");
+            }
+            res = MyUtil.Utils.checkReg();
+            Registry.CurrentUser.DeleteSubKeyTree("Software\\Scale", false);
+            Assert.Equal("02", res["code"]);
+            Assert.Contains(MyUtil.Utils.GetMachineCode(), res["info"]);
+        }
+    }
+}
