@@ -1134,6 +1134,14 @@ namespace Scale
                     sr.WriteLine("!0IA");
                     sr.WriteLine("!0HA");
                 }
+                if (DHFileExecute.dhSendPluDefault() == 0)
+                {
+                    MessageBox.Show("电子秤商品数据清除成功！");
+                }
+                else
+                {
+                    MessageBox.Show("电子秤商品数据清除失败！");
+                }
             }
         }
 
