@@ -84,6 +84,7 @@ namespace Scale.Tests
         [Fact]
         public void ShugangListSendsEveryKeyAndClearEmptiesThem()
         {
+            File.Delete(PathOf("sgkeys.txt"));
             Assert.Equal("成功", window.Push(MainWindow.List("4", "SM-110 1"))["status"]);
             Assert.Equal(new[] { "1\t320999\t苹果", "2\t321000\t香蕉" }, File.ReadAllLines(PathOf("sgkeys.txt")));
             Clear("6", null);
@@ -109,9 +110,15 @@ namespace Scale.Tests
             File.Move(PathOf("AclasSDKConsole.exe"), PathOf("AclasSDKConsole.exe.away"));
             try
             {
+                int before = MainWindow.Query("SELECT * FROM SCALE_INFO").Rows.Count;
                 MainWindow.Publish(MainWindow.List("6", "LS 1"));
                 Assert.Contains("AclasSDKConsole.exe", Ui.Answer());
-                Assert.Equal("失败", MainWindow.Query("SELECT status FROM SCALE_INFO ORDER BY create_time DESC, rowid DESC").Rows[0][0]);
+                DataTable records = Ui.Wait(() =>
+                {
+                    DataTable table = MainWindow.Query("SELECT status FROM SCALE_INFO ORDER BY create_time DESC, rowid DESC");
+                    return table.Rows.Count > before ? table : null;
+                }, 10000, "transfer record");
+                Assert.Equal("失败", records.Rows[0][0]);
             }
             finally
             {
