@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -63,15 +65,32 @@ namespace Scale.Tests
         }
 
         [Fact]
-        public void PerPieceCodesAreThereAgainInANewWindow()
+        public void PerPieceCodesAreThereAgainAfterARestart()
         {
-            Ui.Run(window.Main, () => Ui.Get<RichTextBox>(window.Main, "richTextBox1").Text = "10001,20002");
-            Type settings = typeof(Form1).Assembly.GetType("Scale.Properties.Settings");
-            ((System.Configuration.ApplicationSettingsBase)settings.GetProperty("Default").GetValue(null)).Reload();
-            String text = null;
-            Ui.StartSta(() => text = Ui.Get<RichTextBox>(new Main("B001", "S001", "", ""), "richTextBox1").Text).Join();
-            Assert.Equal("10001,20002", text);
-            Ui.Run(window.Main, () => Ui.Get<RichTextBox>(window.Main, "richTextBox1").Text = "");
+            // Codes that no earlier run saved.
+            String codes = "10001," + DateTime.Now.Ticks;
+            StartAgain(codes);
+            Assert.Equal(codes, StartAgain(null));
+        }
+
+        /// <summary>
+        /// Runs PerPieceRestart.exe beside Scale.exe with Scale.exe.config as its configuration:
+        /// it types text into the per-piece box, or with null prints what the box shows.
+        /// </summary>
+        private static String StartAgain(String text)
+        {
+            File.Copy(Path.Combine(MainWindow.BasePath, "Scale.exe.config"), Path.Combine(MainWindow.BasePath, "PerPieceRestart.exe.config"), true);
+            ProcessStartInfo start = new ProcessStartInfo("mono", "PerPieceRestart.exe" + (text == null ? "" : " " + text));
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.WorkingDirectory = MainWindow.BasePath;
+            using (Process process = Process.Start(start))
+            {
+                String output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
+                return output;
+            }
         }
 
         [Fact]
