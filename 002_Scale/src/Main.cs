@@ -96,7 +96,7 @@ namespace Scale
             if (!Directory.Exists(basePath + "Data\\Output\\"))
             {
                 Directory.CreateDirectory(basePath + "Data\\Output\\");
-                File.Create(outputFilePath);
+                File.Create(outputFilePath).Close();
             }
             this.sCALE_INFOTableAdapter.FillBy(this.scaleDataSet.SCALE_INFO);
             Console.WriteLine(businessCode + ":" + shopCode);
@@ -249,7 +249,8 @@ namespace Scale
                 scale[0] = xl;
 
                 DibalItem[] itemss = new DibalItem[scaleData.item.Length];
-                string jijianPlu = richTextBox1.Text;
+                // The box is read on its own thread; this method runs on the broker client's.
+                string jijianPlu = (string)richTextBox1.Invoke(new Func<string>(() => richTextBox1.Text));
                 for (int i = 0; i < scaleData.item.Length; i++)
                 {
                     int plu;
@@ -282,10 +283,9 @@ namespace Scale
                     }
                     price = Convert.ToDouble(scaleData.item[i].netPrice);
                     plu_name = scaleData.item[i].name;
-                    // This is a substring test on the text box contents. Any PLU code found
-                    // anywhere in the text, including inside a longer code, marks the item as
-                    // priced per piece.
-                    if (!string.IsNullOrEmpty(scaleData.item[i].pluCode) && jijianPlu.Contains(scaleData.item[i].pluCode))
+                    // The text box holds whole codes separated by commas. Only a code equal to the
+                    // PLU code marks the item as priced per piece.
+                    if (!string.IsNullOrEmpty(scaleData.item[i].pluCode) && Array.Exists(jijianPlu.Split(',', '，'), code => code.Trim() == scaleData.item[i].pluCode))
                     {
                         ExtKeyIndex = 1;
                     }
@@ -514,7 +514,8 @@ namespace Scale
                 String host_str = scaleData.scale.ip;
                 int port = SgGetPortFromIP(host_str);
                 int ret = SGFileExecute.DllCall.Connect(host_str, port);
-                // Connect returns a positive handle on success. On any other value no key is sent.
+                // Connect returns a positive handle on success. On any other value no key is sent
+                // and the transfer is logged as failed.
                 if (ret > 0)
                 {
                     for (int i = 0; i < scaleData.item.Length; i++)
@@ -554,6 +555,10 @@ namespace Scale
                     }
                     // The handle from Connect is released here, after the loop ends or breaks.
                     SGFileExecute.DllCall.Disconnect(ret);
+                }
+                else
+                {
+                    result = "失败";
                 }
                 saveData(result, scaleData);
             }
@@ -706,7 +711,7 @@ namespace Scale
                 presetPage.id = 1;
                 presetDefinition.presetPage = presetPage;
 
-                String jijianPlu = richTextBox1.Text;
+                String jijianPlu = (String)richTextBox1.Invoke(new Func<String>(() => richTextBox1.Text));
                 for (int i = 0; i < scaleData.item.Length; i++)
                 {
                     // Starts as all zeros. Only types 5 and 1 fill in a keyboard position, so
@@ -714,7 +719,7 @@ namespace Scale
                     int[] key_flag_counts = new int[4];
 
                     //无条码设备 键码(商品序号)
-                    int plu = int.Parse(scaleData.item[i].no);
+                    int plu = String.IsNullOrEmpty(scaleData.item[i].no) ? 0 : int.Parse(scaleData.item[i].no);
                     if (plu == 0 && scaleData.item[i].keyCode != null && !"".Equals(scaleData.item[i].keyCode))
                     {
                         plu = int.Parse(scaleData.item[i].keyCode);
@@ -822,7 +827,7 @@ namespace Scale
                     ItemPrices itemPrices = new ItemPrices();
                     // For bPLUS items listed in the text box, the price is per piece with
                     // discounts allowed. All other items are priced per kilogram.
-                    if ("bPLUS".Equals(scaleType) && !"".Equals(scaleData.item[i].pluCode) && jijianPlu.Contains(scaleData.item[i].pluCode))
+                    if ("bPLUS".Equals(scaleType) && !"".Equals(scaleData.item[i].pluCode) && Array.Exists(jijianPlu.Split(',', '，'), code => code.Trim() == scaleData.item[i].pluCode))
                     {
                         ItemPrice itemPrice = new ItemPrice();
                         itemPrice.index = "0";
@@ -918,11 +923,12 @@ namespace Scale
                 XmlHelper.XmlSerializeToFile(writePresetKeyCmd, basePath + "Data\\Input\\WritePresetKeyCmd.xml", Encoding.UTF8);
 
                 // Runs the task described by Task.xml. The reply is parsed as TaskResult XML, and
-                // only returnCode "OK" counts as success.
+                // only returnCode "OK" counts as success. The executor's error text is no XML and
+                // counts as a failure.
                 string resultStr = FileExecute.ExecuteTask(taskId, inputFilePath, outputFilePath);
                 Console.WriteLine("传秤结果：" + resultStr);
                 String result = "成功";
-                TaskResult taskResult = XmlHelper.XmlDeserialize<TaskResult>(resultStr, Encoding.UTF8);
+                TaskResult taskResult = "Call ExecuteTaskInFile Error".Equals(resultStr) ? new TaskResult() : XmlHelper.XmlDeserialize<TaskResult>(resultStr, Encoding.UTF8);
                 if ("OK".Equals(taskResult.returnCode))
                 {
                     result = "成功";
@@ -1306,6 +1312,7 @@ namespace Scale
                 write_scale.connectParams = connectParams;
                 ScaleXml write_preKeys = new ScaleXml();
                 write_preKeys.deviceId = scaleData.scale.no;
+                write_preKeys.scaleNo = int.Parse(scaleData.scale.no);
                 write_preKeys.scaleType = scaleType;
                 write_preKeys.connectType = "Network";
                 write_preKeys.decimalDigits = "2";
@@ -1338,7 +1345,7 @@ namespace Scale
                 //创建并修改WritePresetKeyCmd.xml文件
                 WritePresetKeyCmd writePresetKeyCmd = new WritePresetKeyCmd();
                 Command presetCommand = new Command();
-                presetCommand.commandText = "Item";
+                presetCommand.commandText = "PresetDefinition";
                 presetCommand.commandID = taskId + "02";
                 presetCommand.control = "DeleteAll";
                 presetCommand.clearData = true;

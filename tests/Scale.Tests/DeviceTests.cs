@@ -41,13 +41,16 @@ namespace Scale.Tests
         {
             Ui.Run(window.Main, () => Ui.Get<RichTextBox>(window.Main, "richTextBox1").Text = "10001");
             DataRow record = window.Push(MainWindow.List("2", "清风 1"));
-            Ui.Run(window.Main, () => Ui.Get<RichTextBox>(window.Main, "richTextBox1").Text = "");
             Assert.Equal("成功", record["status"]);
             String[] lines = File.ReadAllLines(PathOf("Data/Output/db.txt"));
             Assert.Equal(new[] { "10001\t1\t12.50\t苹果\t1\t10001\t3", "2\t-1\t6.80\t香蕉\t0\t0\t0000000000" }, lines);
 
+            // A longer code that holds 10001 is another good.
+            Ui.Run(window.Main, () => Ui.Get<RichTextBox>(window.Main, "richTextBox1").Text = "100012");
             Assert.Equal("成功", window.Push(MainWindow.List("2", "标准秤"))["status"]);
-            Assert.Equal("2\t-1\t6.80\t香蕉\t0\t0\t0000000000", File.ReadAllLines(PathOf("Data/Output/db.txt"))[1]);
+            Ui.Run(window.Main, () => Ui.Get<RichTextBox>(window.Main, "richTextBox1").Text = "");
+            lines = File.ReadAllLines(PathOf("Data/Output/db.txt"));
+            Assert.Equal(new[] { "10001\t1\t12.50\t苹果\t0\t10001\t3", "2\t-1\t6.80\t香蕉\t0\t0\t0000000000" }, lines);
 
             Clear("3", "电子秤商品数据清除成功！");
             Assert.Equal(137, File.ReadAllLines(PathOf("Data/Output/db.txt")).Length);

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Text;
@@ -45,20 +46,43 @@ namespace Scale.Tests
             }
             Assert.Contains("苹果", Read("Data/Input/Goods.xml"));
             Assert.Contains("<KeyNo>2</KeyNo>", Read("Data/Input/PresetKey.xml"));
+            // A good without a number takes its key code, as on the other makes.
+            Assert.Equal("成功", window.Push(body.Replace("\"no\":\"0\"", "\"no\":\"\""))["status"]);
+        }
+
+        [Fact]
+        public void MettlerTaskThatCannotRunGivesAFailedRecord()
+        {
+            // Without the Output folder the library cannot write the task result.
+            String output = Path.Combine(MainWindow.BasePath, "Data/Output");
+            Directory.Delete(output, true);
+            try
+            {
+                Assert.Equal("失败", window.Push(MainWindow.List("5", "bPlus 1"))["status"]);
+            }
+            finally
+            {
+                Directory.CreateDirectory(output);
+            }
         }
 
         [Fact]
         public void PerPiecePluIsPricedPerPieceOnBPlusOnly()
         {
-            SetPerPiece("10001");
+            SetPerPiece("20003, 10001");
             window.Push(MainWindow.List("5", "bPlus 1"));
             String bPlus = Read("Data/Input/Goods.xml");
             window.Push(MainWindow.List("1", "RL00 2"));
             String rl00 = Read("Data/Input/Goods.xml");
+            // A longer code that holds 10001 is another good.
+            SetPerPiece("100012");
+            window.Push(MainWindow.List("5", "bPlus 1"));
+            String longer = Read("Data/Input/Goods.xml");
             SetPerPiece("");
             Assert.Contains("UnitOfMeasureCode=\"PCS\"", bPlus);
             Assert.Contains("UnitOfMeasureCode=\"KGM\"", bPlus);
             Assert.DoesNotContain("PCS", rl00);
+            Assert.DoesNotContain("PCS", longer);
         }
 
         [Fact]
@@ -91,10 +115,26 @@ namespace Scale.Tests
         [Fact]
         public void MettlerClearRunsTheDeleteTask()
         {
+            // As on a first start, the window loads with no Output folder; the broker is out of
+            // reach, so the load ends after the folders. The clear then reads the task result.
+            Directory.Delete(Path.Combine(MainWindow.BasePath, "Data/Output"), true);
+            SettingsBase settings = (SettingsBase)typeof(Main).Assembly.GetType("Scale.Properties.Settings").GetProperty("Default").GetValue(null);
+            Object host = settings["mqttHost"];
+            settings["mqttHost"] = "127.0.0.2";
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => Ui.Call(window.Main, "Form1_Load", null, EventArgs.Empty));
+            }
+            finally
+            {
+                settings["mqttHost"] = host;
+            }
+
             window.PressOnScale("2", "button4_Click");
             Assert.StartsWith("你确定要清除【2号秤-RL00 2】", Ui.Answer());
             Assert.Equal("电子秤商品数据清除成功！", Ui.Answer());
             Assert.Contains("DeleteAll", Read("Data/Input/WriteGoodsCmd.xml"));
+            Assert.Contains("<CommandText>PresetDefinition</CommandText>", Read("Data/Input/WritePresetKeyCmd.xml"));
         }
     }
 }
