@@ -463,8 +463,8 @@ namespace Scale
                 string input_PLU_Path = basePath + "Data\\Input\\DjPLU.txt";
                 File.Delete(input_PLU_Path);
                 // Only items with a PLU code get a row, and the PLU code is used as both ID and
-                // ItemCode.
-                using (StreamWriter sw = new StreamWriter(input_PLU_Path, false, Encoding.GetEncoding("UTF-8")))
+                // ItemCode. The file is in GB2312, the code page that the tool reads as Ansi.
+                using (StreamWriter sw = new StreamWriter(input_PLU_Path, false, Encoding.GetEncoding("GB2312")))
                 {
                     sw.WriteLine("ID" + "\t" + "ItemCode" + "\t" + "DepartmentID" + "\t" + "GroupID" + "\t" + "Name1" + "\t" + "Name2" + "\t" + "Name3" + "\t" + "Price" + "\t" + "UnitID" + "\t" + "BarcodeType1" + "\t" + "BarcodeType2" + "\t" + "Label1ID" + "\t" + "Label2ID" + "\t" + "ProducedDate" + "\t" + "FreshnessDate" + "\t" + "ValidDate" + "\t" + "PackageType" + "\t" + "PackageWeight" + "\t" + "PackagePrice" + "\t" + "PackageRange" + "\t" + "PackageDays" + "\t" + "PackageHours" + "\t" + "Text1ID" + "\t" + "Text2ID" + "\t" + "Text3ID" + "\t" + "Text4ID" + "\t" + "Text5ID" + "\t" + "Text6ID" + "\t" + "Text7ID" + "\t" + "Text8ID" + "\t" + "DiscountID" + "\t" + "DiscountRate" + "\t" + "HalfDiscount" + "\t" + "QuarterDiscount" + "\t" + "TareID" + "\t" + "TareValue" + "\t" + "IceID" + "\t" + "ICEValue" + "\t" + "OriginID" + "\t" + "TraceabilityID" + "\t" + "LimitPrice" + "\t" + "Tax1" + "\t" + "Tax2" + "\t" + "Tax3" + "\t" + "Tax4" + "\t" + "Flag1" + "\t" + "Flag2" + "\t" + "Flag3" + "\t" + "ProducedDateRule" + "\t" + "FreshnessDateFrom" + "\t" + "ValidDateFrom" + "\t" + "PackageDateFrom" + "\t" + "SpeedCode" + "\t" + "Position1" + "\t" + "SalesCategory" + "\t" + "DiscountBeginTime" + "\t" + "DiscountEndTime" + "\t" + "DiscountPrice" + "\t" + "DiscountFlag" + "\t" + "Message1" + "\t" + "UnitPrintName" + "\t");
                     int itemsNum = scaleData.item.Length;

@@ -1,5 +1,5 @@
 // Stand-in for the Aclas / 捷丰 scale's command-line download tool: checks the arguments and the
-// file, and keeps the received table as aclas_<ip>_<HotKey|PLU>.txt in its own folder.
+// file, and keeps the received table, in UTF-8, as aclas_<ip>_<HotKey|PLU>.txt in its own folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,14 +58,22 @@ namespace AclasSDKConsole
                     {
                         throw new Exception("文件不存在：" + opts["-n"]);
                     }
-                    String[] lines = File.ReadAllLines(file);
+                    // -f Ansi: the file is in the Chinese code page (GB2312), read byte for byte.
+                    List<String> lines = new List<String>();
+                    using (StreamReader reader = new StreamReader(file, Encoding.GetEncoding("GB2312"), false))
+                    {
+                        for (String line; (line = reader.ReadLine()) != null; )
+                        {
+                            lines.Add(line);
+                        }
+                    }
                     String header = table == "HotKey" ? "ButtonIndex\t" : "ID\t";
-                    if (lines.Length == 0 || !lines[0].StartsWith(header))
+                    if (lines.Count == 0 || !lines[0].StartsWith(header))
                     {
                         throw new Exception("文件表头错误：" + opts["-n"]);
                     }
-                    File.Copy(file, target, true);
-                    Console.WriteLine("下载成功：" + table + " " + (lines.Length - 1) + " 条 -> " + opts["-h"]);
+                    File.WriteAllLines(target, lines);
+                    Console.WriteLine("下载成功：" + table + " " + (lines.Count - 1) + " 条 -> " + opts["-h"]);
                 }
                 else if (opts["-t"] == "Del")
                 {
