@@ -40,6 +40,7 @@ namespace Scale
                 // Exit(0) reports success to the caller even though registration failed.
                 System.Environment.Exit(0);
             }
+            GC.KeepAlive(mutex);
 
 
 
