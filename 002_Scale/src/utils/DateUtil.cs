@@ -8,12 +8,13 @@ namespace Scale.utils
     public static class DateUtil
     {
         /// <summary>
-        /// Seconds since 1970-01-01 UTC, as text.
+        /// Milliseconds since 1970-01-01 UTC, as text: transfers logged within the same second get
+        /// different stamps.
         /// </summary>
         public static String GetTimeStamp()
         {
             TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            return Convert.ToInt64(ts.TotalSeconds).ToString();
+            return Convert.ToInt64(ts.TotalMilliseconds).ToString();
         }
     }
 }
