@@ -40,12 +40,12 @@ case "${1:-test}" in
             xvfb-run -a dotnet test tests/Scale.Tests/Scale.Tests.csproj --no-build
         else
             # The ini files of the Dahua writer lie beside Scale.exe, where its library reads them.
-            cd 002_Scale/bin/Debug/net48
+            cd Scale/bin/Debug/net48
             mono Scale.exe
         fi
         ;;
     example)
-        cd 001_EVMETORElectronicScaleDll14/example/bin/Debug/net48
+        cd EVMETOR.ElectronicScale.Dll14/example/bin/Debug/net48
         mono Example.exe
         echo "--- lna_127.0.0.1.txt:"
         cat lna_127.0.0.1.txt
