@@ -73,20 +73,20 @@ namespace Scale
         private System.Windows.Forms.Label label1;
         private System.ComponentModel.IContainer components = null;
 
-        public Main(String sendData01, String sendData02, String sendData03, String sendData04)
+        public Main(String businessCode, String shopCode, String accessToken, String serviceUrl)
         {
             InitializeComponent();
             StartPosition = FormStartPosition.CenterScreen;
-            businessCode = sendData01;
-            shopCode = sendData02;
-            access_token = sendData03;
-            serviceUrl = sendData04;
+            this.businessCode = businessCode;
+            this.shopCode = shopCode;
+            access_token = accessToken;
+            this.serviceUrl = serviceUrl;
             basePath = AppDomain.CurrentDomain.BaseDirectory;
             inputFilePath = basePath + "Data\\Input\\Task.xml";
             outputFilePath = basePath + "Data\\Output\\TaskResult.xml";
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void Main_Load(object sender, EventArgs e)
         {
             // Creates the working folders before any transfer writes into them.
             if (!Directory.Exists(basePath + "Data\\Input\\"))
@@ -111,13 +111,12 @@ namespace Scale
             client.MqttMsgPublishReceived += client_recvMsg;
             client.MqttMsgPublished += client_publishSuccess;
             client.ConnectionClosed += client_connectLose;
-            string signaccessKey = accessKey;
             // The password is the Base64 HMAC-SHA1 of the group ID, using the secret key. Only the
             // part before any '@' is signed. This ID has no '@', so the whole string is used.
             string password = HMACSHA1(secretKey, groupID.Split('@')[0]);
             // Connects with a clean session and a 60-second keep-alive. Messages sent while the
             // client was offline are not kept for it.
-            client.Connect(groupID, signaccessKey, password, true, 60);
+            client.Connect(groupID, accessKey, password, true, 60);
 
             Console.WriteLine("send Topic is " + topic + "/" + businessCode + "/" + shopCode + "/");
             // The topic is specific to this business and shop, so the client receives only its own
@@ -245,10 +244,10 @@ namespace Scale
                 string text2 = string.Empty;//秤文本设备
                 int infotype = 0;// 文件传输方式
                 string infodata = basePath + "Data\\Output\\db.txt";
-                DibalScale xl = new DibalScale(number, ip, port_out, port, scaleType, display, text2, infotype, infodata);
-                scale[0] = xl;
+                DibalScale dibalScale = new DibalScale(number, ip, port_out, port, scaleType, display, text2, infotype, infodata);
+                scale[0] = dibalScale;
 
-                DibalItem[] itemss = new DibalItem[scaleData.item.Length];
+                DibalItem[] items = new DibalItem[scaleData.item.Length];
                 // The box is read on its own thread; this method runs on the broker client's.
                 string jijianPlu = (string)richTextBox1.Invoke(new Func<string>(() => richTextBox1.Text));
                 for (int i = 0; i < scaleData.item.Length; i++)
@@ -300,25 +299,23 @@ namespace Scale
                         key4Normal = scaleData.item[i].shelfLift;
                     }
 
-                    DibalItem gamma = new DibalItem(plu, combination, price, plu_name, ExtKeyIndex, count, key4Normal, promotionIndex, ExtKeyData, RestitutionIndex, reserved, useExcel);
-                    itemss[i] = gamma;
+                    items[i] = new DibalItem(plu, combination, price, plu_name, ExtKeyIndex, count, key4Normal, promotionIndex, ExtKeyData, RestitutionIndex, reserved, useExcel);
                 }
 
                 string result = "成功";
                 // Only "OK" counts as success. Any other reply, including the library-missing
                 // message, is logged as a failure.
-                string a = DBFileExecute.ItemsSend(scale, scale.Length, itemss, itemss.Length, 1, 2);
-                if (a == "OK")
+                string sendResult = DBFileExecute.ItemsSend(scale, scale.Length, items, items.Length, 1, 2);
+                if (sendResult == "OK")
                 {
 
                 }
-                else if (a == "No commL.dll")
+                else if (sendResult == "No commL.dll")
                 {
                     result = "失败";
                 }
                 else
                 {
-                    string[] data = a.Split(';');
                     result = "失败";
                 }
                 saveData(result, scaleData);
@@ -483,11 +480,11 @@ namespace Scale
                 // return, it counts as success.
                 try
                 {
-                    String paramter = " -h " + QuoteArgument(scaleData.scale.ip) + " -t Down -b HotKey -n \"" + inputPath + "\" -f Ansi";
-                    String paramter1 = " -h " + QuoteArgument(scaleData.scale.ip) + " -t Down -b PLU -n \"" + input_PLU_Path + "\" -f Ansi";
+                    String hotKeyParameter = " -h " + QuoteArgument(scaleData.scale.ip) + " -t Down -b HotKey -n \"" + inputPath + "\" -f Ansi";
+                    String pluParameter = " -h " + QuoteArgument(scaleData.scale.ip) + " -t Down -b PLU -n \"" + input_PLU_Path + "\" -f Ansi";
                     // Hot keys are sent before PLUs.
-                    DJFileExecute.ExecuteAclasSdk("AclasSDKConsole.exe", paramter);
-                    DJFileExecute.ExecuteAclasSdk("AclasSDKConsole.exe", paramter1);
+                    DJFileExecute.ExecuteAclasSdk("AclasSDKConsole.exe", hotKeyParameter);
+                    DJFileExecute.ExecuteAclasSdk("AclasSDKConsole.exe", pluParameter);
                     result = "成功";
                 }
                 catch (Exception ex)
@@ -576,17 +573,16 @@ namespace Scale
             else
             {
                 // 创建任务文件，通知易城度量工具把DeviceList.xml等数据传到各个秤上
-                DateTime dateTime = System.DateTime.Now;
                 // The task ID has one-second resolution. Two transfers started in the same second
                 // would share the same ID and command IDs.
-                String taskId = dateTime.ToString("yyyyMMddHHmmss");
+                String taskId = DateTime.Now.ToString("yyyyMMddHHmmss");
                 Tasks task = new Tasks();
                 task.taskID = taskId;
                 task.taskType = 0;
                 task.taskAction = "123";
                 task.dataFile = "DeviceList.xml";
-                task.outputFile = basePath + "Data\\Output\\TaskResult.xml";
-                XmlHelper.XmlSerializeToFile(task, basePath + "Data\\Input\\Task.xml", Encoding.UTF8);
+                task.outputFile = outputFilePath;
+                XmlHelper.XmlSerializeToFile(task, inputFilePath, Encoding.UTF8);
 
                 //创建并修改DeviceList.xml文件
                 String scaleType = "";
@@ -950,8 +946,8 @@ namespace Scale
             Random rd = new Random();
             // Next(100, 999) returns a value from 100 to 998, so the ID is the timestamp followed
             // by exactly three digits.
-            int numString = rd.Next(100, 999);
-            string Id = DateUtil.GetTimeStamp() + numString;
+            int randomNumber = rd.Next(100, 999);
+            string Id = DateUtil.GetTimeStamp() + randomNumber;
             String insertInfo = "INSERT INTO SCALE_INFO (id,scale_name,goodsNum,status) values ('" + Id + "','" + EscapeSql(scaleData.scale.name) + "','" + EscapeSql(scaleData.scale.goodsNum) + "','" + EscapeSql(status) + "')";
             DbUtil.ExecuteNonQuery(insertInfo, null);
 
@@ -1038,13 +1034,12 @@ namespace Scale
                 string text2 = string.Empty;//秤文本设备
                 int infotype = 0;// 文件传输方式
                 string infodata = basePath + "Data\\Output\\db.txt";
-                DibalScale xl = new DibalScale(number, ip, port_out, port, scaleType, display, text2, infotype, infodata);
-                scale[0] = xl;
+                DibalScale dibalScale = new DibalScale(number, ip, port_out, port, scaleType, display, text2, infotype, infodata);
+                scale[0] = dibalScale;
 
                 // Clearing sends 137 blank items that share one DibalItem instance, with PLU 0,
                 // price 0 and an empty name.
-                DibalItem[] itemss = new DibalItem[137];
-                string jijianPlu = richTextBox1.Text;
+                DibalItem[] items = new DibalItem[137];
 
 
                 int plu;
@@ -1075,19 +1070,18 @@ namespace Scale
                 reserved = string.Empty;
                 useExcel = 0;
 
-                DibalItem gamma = new DibalItem(plu, combination, price, plu_name, ExtKeyIndex, count, key4Normal, promotionIndex, ExtKeyData, RestitutionIndex, reserved, useExcel);
-                for (int i = 0; i < 137; i++)
+                DibalItem blankItem = new DibalItem(plu, combination, price, plu_name, ExtKeyIndex, count, key4Normal, promotionIndex, ExtKeyData, RestitutionIndex, reserved, useExcel);
+                for (int i = 0; i < items.Length; i++)
                 {
-                    itemss[i] = gamma;
+                    items[i] = blankItem;
                 }
 
-                string a = String.Empty;
-                a = DBFileExecute.ItemsSend(scale, scale.Length, itemss, itemss.Length, 1, 2);
-                if (a == "OK")
+                string sendResult = DBFileExecute.ItemsSend(scale, scale.Length, items, items.Length, 1, 2);
+                if (sendResult == "OK")
                 {
                     MessageBox.Show("电子秤商品数据清除成功！");
                 }
-                else if (a == "No commL.dll")
+                else if (sendResult == "No commL.dll")
                 {
                     MessageBox.Show("电子秤商品数据清除失败！");
                 }
@@ -1169,9 +1163,8 @@ namespace Scale
                     DJFileExecute.ExecuteAclasSdk("AclasSDKConsole.exe", parameter);
                     MessageBox.Show("电子秤商品数据清除成功！");
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string msg = ex.Message;
                     MessageBox.Show("电子秤商品数据清除失败");
                 }
             }
@@ -1209,15 +1202,14 @@ namespace Scale
             else
             {
                 // 创建任务文件，通知易城度量工具把DeviceList.xml等数据传到各个秤上
-                DateTime dateTime = System.DateTime.Now;
-                String taskId = dateTime.ToString("yyyyMMddHHmmss");
+                String taskId = DateTime.Now.ToString("yyyyMMddHHmmss");
                 Tasks task = new Tasks();
                 task.taskID = taskId;
                 task.taskType = 0;
                 task.taskAction = "123";
                 task.dataFile = "DeviceList.xml";
-                task.outputFile = basePath + "Data\\Output\\TaskResult.xml";
-                XmlHelper.XmlSerializeToFile(task, basePath + "Data\\Input\\Task.xml", Encoding.UTF8);
+                task.outputFile = outputFilePath;
+                XmlHelper.XmlSerializeToFile(task, inputFilePath, Encoding.UTF8);
 
                 //创建并修改DeviceList.xml文件
                 String scaleType = "";
@@ -1450,8 +1442,7 @@ namespace Scale
             var hmac = new System.Security.Cryptography.HMACSHA1(keyBytes);
             var signData = Encoding.UTF8.GetBytes(dataToSign);
             var hash = hmac.ComputeHash(signData);
-            var encodeStr = Convert.ToBase64String(hash);
-            return encodeStr;
+            return Convert.ToBase64String(hash);
         }
 
         //向商品列表中的byte数组赋值
@@ -2143,7 +2134,7 @@ namespace Scale
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "传秤小助手";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Main_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.Main_Load);
             this.tabControl1.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);
             this.tabPage1.PerformLayout();

@@ -123,7 +123,7 @@ namespace Scale.Tests
             settings["mqttHost"] = "127.0.0.2";
             try
             {
-                Assert.ThrowsAny<Exception>(() => Ui.Call(window.Main, "Form1_Load", null, EventArgs.Empty));
+                Assert.ThrowsAny<Exception>(() => Ui.Call(window.Main, "Main_Load", null, EventArgs.Empty));
             }
             finally
             {
