@@ -1,4 +1,4 @@
-// The J8 test's second start: a program beside Scale.exe that runs with a copy of Scale.exe.config,
+// The per-piece codes test's second start: a program beside Scale.exe that runs with a copy of Scale.exe.config,
 // as Scale.exe does, and makes the main window of shop S001 without showing it.
 using System;
 using System.Reflection;

@@ -8,8 +8,8 @@ using Xunit;
 namespace Scale.Tests
 {
     /// <summary>
-    /// Pushed lists and clears through the Dibal (J5b), Dahua (J5c), Shugang (J5d) and Aclas (J5e)
-    /// writers, as the stand-in libraries and tool received them (J7).
+    /// Pushed lists and clears through the Dibal, Dahua, Shugang and Aclas
+    /// writers, as the stand-in libraries and tool received them.
     /// </summary>
     [Collection("window")]
     public class DeviceTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace Scale.Tests
 {
     /// <summary>
-    /// The transfer log (J6): refresh, details, close details, clear all.
+    /// The transfer log: refresh, details, close details, clear all.
     /// </summary>
     [Collection("window")]
     public class LogTests

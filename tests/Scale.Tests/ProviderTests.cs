@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Scale.Tests
 {
-    // J10: Provider.Download through the LNA SDK stand-in, which writes lna_<ip>.txt in the working folder.
+    // Provider.Download through the LNA SDK stand-in, which writes lna_<ip>.txt in the working folder.
     public class ProviderTests : IDisposable
     {
         private const String Ip = "127.0.0.1";

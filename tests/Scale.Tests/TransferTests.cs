@@ -9,8 +9,8 @@ using Xunit;
 namespace Scale.Tests
 {
     /// <summary>
-    /// Pushed goods lists through the broker to each make's writer and its record (J5), and the
-    /// clear of each make (J7).
+    /// Pushed goods lists through the broker to each make's writer and its record, and the
+    /// clear of each make.
     /// </summary>
     [Collection("window")]
     public class TransferTests

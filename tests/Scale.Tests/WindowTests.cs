@@ -11,7 +11,7 @@ using Xunit;
 namespace Scale.Tests
 {
     /// <summary>
-    /// Start (J0), login (J1), scale list (J3), network check (J4), per-piece codes (J8), close (J9).
+    /// Start, login, scale list, network check, per-piece codes, close.
     /// </summary>
     [Collection("window")]
     public class WindowTests
@@ -117,7 +117,7 @@ namespace Scale.Tests
     }
 
     /// <summary>
-    /// The registration check refuses (J0).
+    /// The registration check refuses.
     /// </summary>
     public class RegistrationTests
     {
