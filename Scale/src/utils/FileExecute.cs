@@ -94,13 +94,10 @@ namespace Scale.utils
 
             // The output file is read for both Complete and Error. StreamReader throws if the file
             // does not exist.
-            string strReturn = "";
             using (StreamReader reader = new StreamReader(outputFilePath))
             {
-                strReturn = reader.ReadToEnd();
-                reader.Close();
+                return reader.ReadToEnd();
             }
-            return strReturn;
         }
     }
 }
